@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Scenes {
 	// what each level's scene sets: colours (mode), rows, time, HP, and its flags
 	public static readonly (int mode, int rows, int time, int hp, string flags)[] levels = {
-		(4, 8, 120, 50000, ""),
+		(4, 8, 120, 30000, ""),
 		(4, 9, 120, 80000, "miso"),
 		(5, 9, 120, 100000, "miso color"),
 		(5, 10, 150, 150000, "miso grey"),

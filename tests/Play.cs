@@ -25,7 +25,10 @@ public abstract class Play : IDisposable {
 		UnityEngine.Random.seed = 7;
 	}
 
+	// the scene's last frame runs here, not in the next test
 	public void Dispose() {
+		UnityEngine.Application.LoadLevel("menu");
+		UnityEngine.Application.Step();
 		Directory.SetCurrentDirectory(home);
 		Directory.Delete(dir, true);
 	}
@@ -35,8 +38,8 @@ public abstract class Play : IDisposable {
 	}
 
 	protected static void Start(int level) {
-		Game.Start();
 		if (level > 1) statusScript.st1n = statusScript.st2n = statusScript.st3n = statusScript.st4n = statusScript.st5n = 1;
+		Game.Start();
 		Run("wait 0.1", "click lv" + level, "click playGui", "wait 1");
 	}
 

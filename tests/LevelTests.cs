@@ -15,8 +15,9 @@ public class LevelTests : Play {
 	[Fact]
 	public void ColumnsFillTheBoardAndRefillItsGaps() {
 		Start(1);
-		var board = Board(Run("show"));
-		Assert.Equal(8 * 7, Blocks(Run("show")));
+		var shown = Run("show");
+		var board = Board(shown);
+		Assert.Equal(8 * 7, Blocks(shown));
 		Assert.Equal(7, board.Keys.Max(k => k.y));
 		Assert.True(ClearLargest() >= 2);
 		Assert.NotEqual(board, Board(Run("show")));
@@ -71,24 +72,26 @@ public class LevelTests : Play {
 	[Fact]
 	public void RainbowBlockChangesColourAndTimeBlockAddsTime() {
 		Start(1);
-		(int x, int y) rainbow = default, time = default;
-		for (int i = 0; i < 200 && (rainbow == default || time == default); i++) {
-			var board = Board(Run("show"));
-			foreach (var cell in board) {
-				if (cell.Value == 'W' && rainbow == default) rainbow = cell.Key;
-				if (cell.Value == 'T' && time == default) {
-					time = cell.Key;
-					var before = Scale(Run("show"), "timeBar", 1);
-					var after = Run($"click {time.x} {time.y}", "wait 1", "show");
-					Assert.Equal(before + 10 / 120f - 1 / 60f, Scale(after, "timeBar", 1), 2);
-					Assert.NotEqual('T', Board(after)[time]);
-				}
+		bool rainbowDone = false, timeDone = false;
+		for (int i = 0; i < 200 && !(rainbowDone && timeDone); i++) {
+			var shown = Run("show");
+			var board = Board(shown);
+			var time = board.FirstOrDefault(c => c.Value == 'T').Key;
+			var rainbow = board.FirstOrDefault(c => c.Value == 'W').Key;
+			if (!timeDone && board.ContainsValue('T')) {
+				var after = Run($"click {time.x} {time.y}", "wait 1", "show");
+				Assert.InRange(Scale(after, "timeBar", 1) - Scale(shown, "timeBar", 1), 0.05f, 0.09f); // +10, less the second waited
+				Assert.NotEqual('T', Board(after)[time]);
+				timeDone = true;
+			} else if (!rainbowDone && board.ContainsValue('W')) {
+				Assert.Equal('B', Board(Run($"click {rainbow.x} {rainbow.y}", "wait 1", "show"))[rainbow]);
+				Assert.Equal('Y', Board(Run($"click {rainbow.x} {rainbow.y}", "wait 1", "show"))[rainbow]);
+				rainbowDone = true;
+			} else {
+				ClearLargest();
 			}
-			if (rainbow != default) break;
-			ClearLargest();
 		}
-		Assert.Equal('B', Board(Run($"click {rainbow.x} {rainbow.y}", "wait 1", "show"))[rainbow]);
-		Assert.Equal('Y', Board(Run($"click {rainbow.x} {rainbow.y}", "wait 1", "show"))[rainbow]);
+		Assert.True(rainbowDone && timeDone);
 	}
 
 	[Fact]

@@ -375,11 +375,11 @@ public class clickScript : MonoBehaviour {
 
 	public void misoEvent(){
 		gui.SendMessage ("damage");
+		missionCnt++;
 
 		switch (misoMiso) {
 				case 0 :
 						ppp = 100000;
-						missionCnt++;
 						break;
 				case 1 :
 						ppp = 120000;

@@ -61,7 +61,7 @@ public class instantBehaviour : MonoBehaviour {
     GameObject obj = (GameObject)Instantiate(num, new Vector3(5, -5, 0), Quaternion.identity);
     obj.SendMessage("numberEvent", lost);     //減少数値用表示
     clickScript.f = true;
-    if (lost <= 0) {
+    if (lost > 0) {
       clickScript.hpTrue += lost;
     }
     clickScript.flag = true;

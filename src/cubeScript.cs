@@ -47,6 +47,7 @@ public class cubeScript : MonoBehaviour {
 		while(i<cnt){
 			pos.x = Random.Range(-50, 50); //x座標をランダムに
 			pos.z = Random.Range(-50, 50); //z座標をランダムに
+			pos.y = 0; //y座標を戻す
 			rot.x = Random.Range(-89, 90); //ｘ軸の回転角度
 			rot.y = Random.Range(-89, 90); //y軸の回転角度
 			rot.z = Random.Range(-89, 90); //z軸の回転角度

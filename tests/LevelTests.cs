@@ -106,6 +106,7 @@ public class LevelTests : Play {
 		click.miso1c = "RBYGP".IndexOf(Board(shown)[group[0]]) + 1;
 		click.miso1n = group.Count;
 		click.miso2.renderer.enabled = click.miso3.renderer.enabled = false;
+		click.misoMiso = 1; // counted at any mission level
 		int points = clickScript.point;
 		float time = clickScript.timeTest;
 		Run($"click {group[0].x} {group[0].y}", "wait 1");

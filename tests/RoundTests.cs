@@ -64,7 +64,10 @@ public class RoundTests : Play {
 	public void BackgroundCubesGoAfterFiveSeconds() {
 		Start(1);
 		Run("wait 0.5");
-		var cube = Object.FindObjectsOfType(typeof(GameObject)).First(o => o.name == "cube(Clone)");
+		var cubes = Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name == "cube(Clone)").ToList();
+		Assert.True(cubes.Count > 1);
+		Assert.All(cubes, c => Assert.Equal(6f, c.transform.position.y)); // all at the background's height
+		var cube = cubes[0];
 		Assert.Matches(@"\[t\d\]", Line(Run("show"), "cube(Clone)"));
 		Run("wait 5");
 		Assert.DoesNotContain(cube, Object.FindObjectsOfType(typeof(GameObject)));
@@ -76,6 +79,7 @@ public class RoundTests : Play {
 		Assert.Equal(8 * 7, Board(Run("wait 1", "show")).Values.Count(c => c != '.'));
 		var shown = Run("key g", "wait 0.6", "show");
 		Assert.Equal("num(Clone): \"120\"", Line(shown, "num(Clone)"));
+		Assert.Equal(100000 + 120, clickScript.hpTrue); // the boss gets the loss back
 		Assert.Equal(10 * 7, Board(Run("wait 2", "show")).Values.Count(c => c != '.'));
 	}
 }

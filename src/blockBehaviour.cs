@@ -44,13 +44,10 @@ public class blockBehaviour : MonoBehaviour {
 	IEnumerator fallStep(){
 		yield return new WaitForSeconds (0.05f);
 		RaycastHit hit;
-		RaycastHit hit2;
-		RaycastHit hit3;
 		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.f){
-			float _y = transform.position.y-1;
-			Vector3 _pos = transform.position;
-			_pos.y = _y;
-			transform.position = _pos;
+			Vector3 pos = transform.position;
+			pos.y -= 1;
+			transform.position = pos;
 		}
 		nextFall ();
 	}
@@ -106,8 +103,8 @@ public class blockBehaviour : MonoBehaviour {
 		image.renderer.material=grey;
 		Instantiate(effStone,new Vector3(transform.position.x,transform.position.y,-1),Quaternion.identity);}
 	void colorEvent(){
-		int aaa=Random.Range(0,clickScript.mode);
-		switch(aaa){
+		int kind=Random.Range(0,clickScript.mode);
+		switch(kind){
 		case 0:
 			image.renderer.material=red;
 			tag = "red";

@@ -42,13 +42,10 @@ public class blockTimeBehaviour : MonoBehaviour {
 	IEnumerator fallStep(){
 		yield return new WaitForSeconds (0.05f);
 		RaycastHit hit;
-		RaycastHit hit2;
-		RaycastHit hit3;
 		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.f){
-			float _y = transform.position.y-1;
-			Vector3 _pos = transform.position;
-			_pos.y = _y;
-			transform.position = _pos;
+			Vector3 pos = transform.position;
+			pos.y -= 1;
+			transform.position = pos;
 		}
 		nextFall ();
 	}

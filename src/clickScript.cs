@@ -177,7 +177,7 @@ public class clickScript : MonoBehaviour {
 						timeTest -= Time.deltaTime * 2;
 						time = (int)timeTest;
 
-						float p = (float)time / timeMax;
+						float p = time / timeMax;
 						Vector3 v = timeBar.transform.localScale;
 						v.y = p;
 						timeBar.transform.localScale = v;
@@ -187,23 +187,23 @@ public class clickScript : MonoBehaviour {
 						}
 						else if(seFlag==10 && time==10){
 							seFlag=8;
-							GameObject g = (GameObject)Instantiate(seCnt,transform.position,Quaternion.identity);
+							Instantiate(seCnt,transform.position,Quaternion.identity);
 						}
 						else if(seFlag==8 && time==8){
 							seFlag=6;
-							GameObject g = (GameObject)Instantiate(seCnt,transform.position,Quaternion.identity);
+							Instantiate(seCnt,transform.position,Quaternion.identity);
 						}
 						else if(seFlag==6 && time==6){
 							seFlag=4;
-							GameObject g = (GameObject)Instantiate(seCnt,transform.position,Quaternion.identity);
+							Instantiate(seCnt,transform.position,Quaternion.identity);
 						}
 						else if(seFlag==4 && time==4){
 							seFlag=2;
-							GameObject g = (GameObject)Instantiate(seCnt,transform.position,Quaternion.identity);
+							Instantiate(seCnt,transform.position,Quaternion.identity);
 						}
 						else if(seFlag==2 && time==2){
 							seFlag=0;
-							GameObject g = (GameObject)Instantiate(seCnt,transform.position,Quaternion.identity);
+							Instantiate(seCnt,transform.position,Quaternion.identity);
 						}
 				}
 
@@ -226,8 +226,8 @@ public class clickScript : MonoBehaviour {
 				}
 		if(Input.GetMouseButtonDown(0)){
 		
-			Ray ray = Camera.main.camera.ScreenPointToRay(Input.mousePosition);
-			RaycastHit hit = new RaycastHit();
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit;
 			if(f == false){
 				if(Physics.Raycast(ray , out hit , 100, 1 <<8)){
 					ct = 0;
@@ -283,8 +283,6 @@ public class clickScript : MonoBehaviour {
 
 	public IEnumerator click (){
 
-		bool x = true;
-
 		clickCnt += 1;
 		yield return new WaitForSeconds (0.1f);
 		ff = false;
@@ -294,8 +292,8 @@ public class clickScript : MonoBehaviour {
 		float bornus = 0;
 		int mpg = n * 100;
 
-		if (misoFlag == x) {
-						if (miso1m.renderer.enabled == x) {
+		if (misoFlag == true) {
+						if (miso1m.renderer.enabled == true) {
 								if (clickTag == miso1c && n >= miso1n)
 										miso1CEvent ();
 						} else {
@@ -310,35 +308,35 @@ public class clickScript : MonoBehaviour {
 
 		if (n >= 50){
 			bornus = 50000;	
-			GameObject g = (GameObject)Instantiate(seC3,transform.position,Quaternion.identity);
+			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
 			else if (n >= 40){
 			bornus = 30000;
-			GameObject g = (GameObject)Instantiate(seC3,transform.position,Quaternion.identity);
+			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
 			else if (n >= 30){
 			bornus = 20000;
-			GameObject g = (GameObject)Instantiate(seC3,transform.position,Quaternion.identity);
+			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
 			else if (n >= 25){
 			bornus = 10000;
-			GameObject g = (GameObject)Instantiate(seC2,transform.position,Quaternion.identity);
+			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
 			else if (n >= 20){
 			bornus = 5000;
-			GameObject g = (GameObject)Instantiate(seC2,transform.position,Quaternion.identity);
+			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
 			else if (n >= 10){
 			bornus = 3000;
-			GameObject g = (GameObject)Instantiate(seC2,transform.position,Quaternion.identity);
+			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
 			else if (n >= 5){
 			bornus = 1000;
-			GameObject g = (GameObject)Instantiate(se,transform.position,Quaternion.identity);
+			Instantiate(se,transform.position,Quaternion.identity);
 		}
 			else if (n >= 2){
 			bornus = 1000;			
-			GameObject g = (GameObject)Instantiate(se,transform.position,Quaternion.identity);
+			Instantiate(se,transform.position,Quaternion.identity);
 
 		}
 			else Instantiate(se,transform.position,Quaternion.identity);
@@ -478,7 +476,7 @@ public class clickScript : MonoBehaviour {
 								timeTest += misoTime;
 
 			
-			GameObject g = (GameObject)Instantiate(seMiso,transform.position,Quaternion.identity);
+			Instantiate(seMiso,transform.position,Quaternion.identity);
 			gui.SendMessage("betobeto");
 						misoEvent ();
 						
@@ -564,7 +562,7 @@ public class clickScript : MonoBehaviour {
 					timeTest += misoTime;
 			
 				
-				GameObject g = (GameObject)Instantiate(seMiso,transform.position,Quaternion.identity);
+				Instantiate(seMiso,transform.position,Quaternion.identity);
 				gui.SendMessage("betobeto");
 				misoEvent ();
 			}
@@ -678,7 +676,7 @@ public class clickScript : MonoBehaviour {
 								timeTest += misoTime;
 			
 				
-						GameObject g = (GameObject)Instantiate(seMiso,transform.position,Quaternion.identity);
+						Instantiate(seMiso,transform.position,Quaternion.identity);
 						gui.SendMessage("betobeto");
 						misoEvent ();
 				}
@@ -694,21 +692,19 @@ public class clickScript : MonoBehaviour {
 				ff = true;
 
 		if(hp <= 0){
-				GameObject g = Instantiate(se2,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(se2,transform.position,Quaternion.identity);
 				}
 		else{
-				GameObject g = Instantiate(seMiss,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(seMiss,transform.position,Quaternion.identity);
 				}
 
 				rezaltMenu.renderer.enabled = true;
 
-				int timeTime = time;
-
 			clickCntGUI.guiText.text = "" + clickCnt;
 			missionCntGUI.guiText.text = "" + missionCnt;
 			maxCombGUI.guiText.text = "" + maxComb;
-			timeCntGUI.guiText.text = "" + timeTime;
-			timeCnt = timeTime;
+			timeCntGUI.guiText.text = "" + time;
+			timeCnt = time;
 
 
 			if(clickCnt >= 1000)

@@ -52,10 +52,8 @@ public class cubeScript : MonoBehaviour {
 			rot.y = Random.Range(-89, 90); //y軸の回転角度
 			rot.z = Random.Range(-89, 90); //z軸の回転角度
 			pos = pos + transform.position; //生成位置に削除立方体の位置を足す
-			GameObject obj = null;
-			obj = (GameObject)Instantiate(cube, pos, Quaternion.Euler(rot.x, rot.y, rot.z)); //ブロック生成
-			var r = 0; //テクスチャ選択のためのランダム値
-			r = Random.Range(1, 9);
+			var obj = (GameObject)Instantiate(cube, pos, Quaternion.Euler(rot.x, rot.y, rot.z)); //ブロック生成
+			var r = Random.Range(1, 9); //テクスチャ選択のためのランダム値
 			switch(r){
 				case 1:
 				obj.renderer.material.mainTexture = t1; //テクスチャ貼り付け
@@ -82,7 +80,7 @@ public class cubeScript : MonoBehaviour {
 				obj.renderer.material.mainTexture = t8;
 				break;
 			}
-			StartCoroutine(deathEvent(obj.gameObject)); //5秒後の破壊演出開始
+			StartCoroutine(deathEvent(obj)); //5秒後の破壊演出開始
 			i = i+1; //カウントを増やして終了
 		}
 		b(); //もう一度生成を繰り返す
@@ -94,6 +92,6 @@ public class cubeScript : MonoBehaviour {
 	
 	public virtual IEnumerator deathEvent(GameObject a){
 		yield return new WaitForSeconds(5);
-		Destroy(a.gameObject); //指定されたオブジェクトを破壊
+		Destroy(a); //指定されたオブジェクトを破壊
 	}
 }

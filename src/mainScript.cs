@@ -162,10 +162,8 @@ public class mainScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	virtual public void Update () {
-		bool z;
-		z = true;
 		if(Input.GetMouseButtonDown(0)){ //クリックされたら
-			Ray ray = Camera.main.camera.ScreenPointToRay(Input.mousePosition); //カメラと画面の端を結ぶ線を生成
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition); //カメラと画面の端を結ぶ線を生成
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit, 100, 1 << 9)){ //タップしたものがｙが-2の画像なら分岐に入る
 				if(select != null){ //とりあえず前に選択されてたの取っといて
@@ -233,7 +231,7 @@ public class mainScript : MonoBehaviour {
 					if(rv == false){ //音オフで押されるとオンに
 						statusScript.bgm = true;
 						bgm.renderer.material.mainTexture = bgm1;
-					}else if(rv == z){ //同上
+					}else if(rv == true){ //同上
 						statusScript.bgm = false;
 						bgm.renderer.material.mainTexture = bgm2;
 					}

@@ -55,7 +55,6 @@ namespace UnityEngine {
 		}
 
 		internal bool live { get { return active && !prefab && !dead; } }
-		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
@@ -126,7 +125,6 @@ namespace UnityEngine {
 		public GUIText guiText { get { return gameObject.guiText; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public Camera camera { get { return gameObject.camera; } }
 
 		public void SendMessage(string methodName, object value = null) {
 			gameObject.SendMessage(methodName, value);

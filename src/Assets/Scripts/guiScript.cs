@@ -50,7 +50,7 @@ public class guiScript : MonoBehaviour {
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
-    RaycastHit hit = new RaycastHit();
+    RaycastHit hit;
     if (Physics.Raycast(vec, Vector3.forward, out hit, 100, 256)) {
       if (hit.collider != null) {
         Instantiate(se2, transform.position, Quaternion.identity);
@@ -68,7 +68,7 @@ public class guiScript : MonoBehaviour {
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
-    RaycastHit hit = new RaycastHit();
+    RaycastHit hit;
     if (Physics.Raycast(vec, Vector3.forward, out hit, 100, 256)) {
       if (hit.collider != null) {
         Instantiate(se2, transform.position, Quaternion.identity);
@@ -86,7 +86,7 @@ public class guiScript : MonoBehaviour {
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
-    RaycastHit hit = new RaycastHit();
+    RaycastHit hit;
 
     if (Physics.Raycast(vec, Vector3.forward, out hit, 100, 256)) {
       if (hit.collider != null) {

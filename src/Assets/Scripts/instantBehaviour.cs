@@ -44,7 +44,7 @@ public class instantBehaviour : MonoBehaviour {
     yield return new WaitForSeconds(0.5f);
 
     //減少値取得
-    int lost = new int();
+    int lost = 0;
     if (clickScript.d >= 10) {
       lost = 0;
     } else if (clickScript.d >= 9) {

@@ -42,7 +42,7 @@ public class blockRandomBehaviour : MonoBehaviour {
 	IEnumerator fallStep(){
 		yield return new WaitForSeconds (0.05f);
 		RaycastHit hit;
-		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.f){
+		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.busy){
 			Vector3 pos = transform.position;
 			pos.y -= 1;
 			transform.position = pos;
@@ -89,7 +89,7 @@ public class blockRandomBehaviour : MonoBehaviour {
 			if(o3!=null)o3.SendMessage("selectEvent",1);
 			if(o4!=null)o4.SendMessage("selectEvent",1);
 			if(i!=0&&!flag){
-				flag = true;clickScript.n++;clickScript.ct+=0.02f;
+				flag = true;clickScript.chainCnt++;clickScript.chainWait+=0.02f;
 				Instantiate(eff,new Vector3(transform.position.x,transform.position.y,-1),Quaternion.identity);
 				ins.SendMessage("instantEvent");
 				Destroy(this.gameObject);}	

@@ -42,7 +42,7 @@ public class blockTimeBehaviour : MonoBehaviour {
 	IEnumerator fallStep(){
 		yield return new WaitForSeconds (0.05f);
 		RaycastHit hit;
-		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.f){
+		if(!Physics.Raycast(transform.position,Vector3.down,out hit,1,256)&&!clickScript.busy){
 			Vector3 pos = transform.position;
 			pos.y -= 1;
 			transform.position = pos;

@@ -19,10 +19,10 @@ public class clickScript : MonoBehaviour {
 
 	public static bool flag = false;
 	public static bool flag2 = false;
-	public static bool f = false;
+	public static bool busy = false;
 	public static bool ff = false;
 	public bool endFlag = false;
-	public static int n = 0;
+	public static int chainCnt = 0;
 	public static int point = 0;
 	public static bool timeFlag = false;
 	public static float timeTest = 0;
@@ -30,7 +30,7 @@ public class clickScript : MonoBehaviour {
 	public int yyy;
 	public int ttt;
 	public float timeMax;
-	public static float ct;
+	public static float chainWait;
 	public static int d;
 	public static float hp = 0f;
 	public static float hpMax = 0;
@@ -101,7 +101,7 @@ public class clickScript : MonoBehaviour {
 
 				flag = false;
 				flag2 = false;
-				f = false;
+				busy = false;
 				ff = false;
 
 				point = 0;
@@ -139,7 +139,7 @@ public class clickScript : MonoBehaviour {
 		chain2.guiText.text = "" + 0;
 
 
-		f = true;
+		busy = true;
 
 		time = ttt;
 		timeMax = time;
@@ -211,7 +211,7 @@ public class clickScript : MonoBehaviour {
 						endFlag = true;
 						flag = true;
 						flag2 = true;
-						f = true;
+						busy = true;
 						ff = true;
 						StartCoroutine(rezaltEvent());	
 				}
@@ -220,7 +220,7 @@ public class clickScript : MonoBehaviour {
 						endFlag = true;
 						flag = true;
 						flag2 = true;
-						f = true;
+						busy = true;
 						ff = true;
 						StartCoroutine (rezaltEvent ());
 				}
@@ -228,11 +228,11 @@ public class clickScript : MonoBehaviour {
 		
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			if(f == false){
+			if(busy == false){
 				if(Physics.Raycast(ray , out hit , 100, 1 <<8)){
-					ct = 0;
+					chainWait = 0;
 					ff = true;
-					f = true;
+					busy = true;
 					hit.collider.SendMessage("selectEvent",0);
 					if(hit.collider.tag=="red") clickTag = 1;
 					if(hit.collider.tag=="blue") clickTag = 2;
@@ -245,12 +245,12 @@ public class clickScript : MonoBehaviour {
 
 			if(Physics.Raycast(ray , out hit , 100, 1 <<10)){
 				if (hit.collider.tag != "death") {
-					float n = cam.camera.depth;
-					if (n == -5) {
+					float depth = cam.camera.depth;
+					if (depth == -5) {
 						cam.camera.depth = 1;
 						c.renderer.material.mainTexture = c1;
 					}
-					else if (n == 1) {
+					else if (depth == 1) {
 						cam.camera.depth = -5;
 						c.renderer.material.mainTexture = c2;
 					}
@@ -266,12 +266,12 @@ public class clickScript : MonoBehaviour {
 
 		if (Input.GetKeyDown ("z"))
 						{
-				float n = cam.camera.depth;
-				if (n == -5){
+				float depth = cam.camera.depth;
+				if (depth == -5){
 					cam.camera.depth = 1;
 					c.renderer.material.mainTexture = c1;
 				}
-				else if (n == 1){
+				else if (depth == 1){
 					cam.camera.depth = -5;
 					c.renderer.material.mainTexture = c2;
 				}
@@ -287,88 +287,88 @@ public class clickScript : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 		ff = false;
 	
-		yield return new WaitForSeconds(ct);
+		yield return new WaitForSeconds(chainWait);
 	
-		float bornus = 0;
-		int mpg = n * 100;
+		int bonus = 0;
+		int damage = chainCnt * 100;
 
 		if (misoFlag == true) {
 						if (miso1m.renderer.enabled == true) {
-								if (clickTag == miso1c && n >= miso1n)
+								if (clickTag == miso1c && chainCnt >= miso1n)
 										miso1CEvent ();
 						} else {
-								if (clickTag == miso1c && n == miso1n)
+								if (clickTag == miso1c && chainCnt == miso1n)
 										miso1CEvent ();
-								else if (clickTag == miso2c && n == miso2n)
+								else if (clickTag == miso2c && chainCnt == miso2n)
 										miso2CEvent ();
-								else if (clickTag == miso3c && n == miso3n)
+								else if (clickTag == miso3c && chainCnt == miso3n)
 										miso3CEvent ();
 						}
 				}
 
-		if (n >= 50){
-			bornus = 50000;	
+		if (chainCnt >= 50){
+			bonus = 50000;	
 			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
-			else if (n >= 40){
-			bornus = 30000;
+			else if (chainCnt >= 40){
+			bonus = 30000;
 			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
-			else if (n >= 30){
-			bornus = 20000;
+			else if (chainCnt >= 30){
+			bonus = 20000;
 			Instantiate(seC3,transform.position,Quaternion.identity);
 		}
-			else if (n >= 25){
-			bornus = 10000;
+			else if (chainCnt >= 25){
+			bonus = 10000;
 			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
-			else if (n >= 20){
-			bornus = 5000;
+			else if (chainCnt >= 20){
+			bonus = 5000;
 			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
-			else if (n >= 10){
-			bornus = 3000;
+			else if (chainCnt >= 10){
+			bonus = 3000;
 			Instantiate(seC2,transform.position,Quaternion.identity);
 		}
-			else if (n >= 5){
-			bornus = 1000;
+			else if (chainCnt >= 5){
+			bonus = 1000;
 			Instantiate(se,transform.position,Quaternion.identity);
 		}
-			else if (n >= 2){
-			bornus = 1000;			
+			else if (chainCnt >= 2){
+			bonus = 1000;			
 			Instantiate(se,transform.position,Quaternion.identity);
 
 		}
 			else Instantiate(se,transform.position,Quaternion.identity);
 
-		mpg += (int)bornus;
-		hp -=mpg;
-		hpTrue -= mpg;
+		damage += bonus;
+		hp -=damage;
+		hpTrue -= damage;
 
-		point += mpg;
+		point += damage;
 
 		gui.SendMessage ("damage");
 
-		if (mpg != 0) {
+		if (damage != 0) {
 			
 			GameObject g = (GameObject)Instantiate(num,new Vector3(-2 , 0 , 0),Quaternion.identity);
-			g.SendMessage ("numberEvent",mpg);
+			g.SendMessage ("numberEvent",damage);
 		}
 
 		scrB.guiText.text = ""+point;
 
-		if (chainInt <= n) {
-				chainInt=n;
+		if (chainInt <= chainCnt) {
+				chainInt=chainCnt;
 				maxComb = chainInt;
 		}
-		if (n >= 1) {
-						chain2.guiText.text = "" + n;
+		if (chainCnt >= 1) {
+						chain2.guiText.text = "" + chainCnt;
 				} 
 
-		n = 0;
+		chainCnt = 0;
 		chain.guiText.text = "" +chainInt;
 	
-		f = false;
+		busy = false;
 	}
 
 	public void misoEvent(){
@@ -688,7 +688,7 @@ public class clickScript : MonoBehaviour {
 		
 				flag = true;
 				flag2 = true;
-				f = true;
+				busy = true;
 				ff = true;
 
 		if(hp <= 0){
@@ -932,7 +932,7 @@ public class clickScript : MonoBehaviour {
 
 				flag = true;
 				flag2 = true;
-				f = true;
+				busy = true;
 				ff = true;
 		}
 

@@ -38,7 +38,7 @@ public class instantNewScript : MonoBehaviour {
 			blockEvent(r); //ブロック生成機能呼び出し
 			yy = yy+1; //生成高さを増やす
 		}
-		clickScript.f = false; //エフェクト順番予約を解除
+		clickScript.busy = false; //エフェクト順番予約を解除
 		clickScript.flag = false; //タップ順番予約を解除
 	}
 	

@@ -60,7 +60,7 @@ public class instantBehaviour : MonoBehaviour {
     }
     GameObject obj = (GameObject)Instantiate(num, new Vector3(5, -5, 0), Quaternion.identity);
     obj.SendMessage("numberEvent", lost);     //減少数値用表示
-    clickScript.f = true;
+    clickScript.busy = true;
     if (lost > 0) {
       clickScript.hpTrue += lost;
     }
@@ -95,7 +95,7 @@ public class instantBehaviour : MonoBehaviour {
     if (yy <= ymax) {
       buildRow();
     } else {
-      clickScript.f = false;
+      clickScript.busy = false;
       clickScript.flag = false;
     }
   }

@@ -29,8 +29,8 @@ public class NumberScript : MonoBehaviour {
 		if(flg == 1){guiText.text = string.Empty + n;}
 	}
 	
-	public virtual IEnumerator numberEvent(int a){
-		n = a;
+	public virtual IEnumerator numberEvent(int number){
+		n = number;
 		flg = 1;
 		yield return new WaitForSeconds(0.5f);
 		Destroy(gameObject);

@@ -21,7 +21,7 @@ public class cubeScript : MonoBehaviour {
 
 	// Use this for initialization
 	virtual public void Start () {
-		StartCoroutine(a());
+		StartCoroutine(cubeEvent());
 	}
 	
 	// Update is called once per frame
@@ -37,7 +37,7 @@ public class cubeScript : MonoBehaviour {
 		}
 	}
 	
-	public virtual IEnumerator a(){
+	public virtual IEnumerator cubeEvent(){
 		var i = 0; //カウンタ用
 		var cnt = 0; //何回ブロックを生成するか
 		var pos = new Vector3(); //生成位置
@@ -83,15 +83,15 @@ public class cubeScript : MonoBehaviour {
 			StartCoroutine(deathEvent(obj)); //5秒後の破壊演出開始
 			i = i+1; //カウントを増やして終了
 		}
-		b(); //もう一度生成を繰り返す
+		cubeEventRe(); //もう一度生成を繰り返す
 	}
 	
-	public virtual void b(){
-		StartCoroutine(a()); //ブロック生成機能とくてーん
+	public virtual void cubeEventRe(){
+		StartCoroutine(cubeEvent()); //ブロック生成機能とくてーん
 	}
 	
-	public virtual IEnumerator deathEvent(GameObject a){
+	public virtual IEnumerator deathEvent(GameObject obj){
 		yield return new WaitForSeconds(5);
-		Destroy(a); //指定されたオブジェクトを破壊
+		Destroy(obj); //指定されたオブジェクトを破壊
 	}
 }

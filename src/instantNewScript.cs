@@ -21,7 +21,7 @@ public class instantNewScript : MonoBehaviour {
 	// Use this for initialization
 	virtual public void Start () {
 		clickScript.mode = mode; //とりあえずモード取得
-		StartCoroutine(a());
+		StartCoroutine(fillEvent());
 	}
 	
 	// Update is called once per frame
@@ -29,7 +29,7 @@ public class instantNewScript : MonoBehaviour {
 		
 	}
 	
-	public virtual IEnumerator a(){ //起動直後に指定数ブロック生成
+	public virtual IEnumerator fillEvent(){ //起動直後に指定数ブロック生成
 		yield return new WaitForSeconds(0.1f); //起動ズレのため少し待つ
 		var i = 0; //増分用
 		var r = 0; //ランダム値用
@@ -42,8 +42,8 @@ public class instantNewScript : MonoBehaviour {
 		clickScript.flag = false; //タップ順番予約を解除
 	}
 	
-	public virtual void blockEvent(int a){ //引数で指定された種類でブロック生成
-		switch(a){ //指定された種類を生成する
+	public virtual void blockEvent(int kind){ //引数で指定された種類でブロック生成
+		switch(kind){ //指定された種類を生成する
 			case 0:
 			block = red;
 			break;

@@ -82,11 +82,11 @@ public class mainScript : MonoBehaviour {
 		}else{
 			se.renderer.material.mainTexture = se1;
 		}
-		a(); //アンロック済みか十確認ーん
+		unlockEvent(); //アンロック済みか十確認ーん
 	}
 	
-	public virtual void gui(int a){ //上部テクスチャ変更
-		switch(a){
+	public virtual void gui(int level){ //上部テクスチャ変更
+		switch(level){
 			case 1: //tier1が選択されたらそこのテクスチャをアンロックしているかつｔｒｙで返す
 			if(statusScript.st1n == 0){
 				topGui.guiTexture.texture = top1n;
@@ -222,7 +222,7 @@ public class mainScript : MonoBehaviour {
 					gui(10);
 					Instantiate(seSe, transform.position, Quaternion.identity); //効果音鳴らす
 				}else if(hitObj == playGui){
-					b(); //ゲームスタート
+					playEvent(); //ゲームスタート
 				}
 				select = hit.collider.gameObject; //選択されたレベルを記録
 			}else if(Physics.Raycast(ray, out hit, 100, 1 << 13)){ //サウンドを動作させるレーン
@@ -298,7 +298,7 @@ public class mainScript : MonoBehaviour {
 	maxCombGui.guiText.text = string.Empty+mc; //同上
 	}
 	
-	public virtual void a(){ //未開放テクスチャと消す処理
+	public virtual void unlockEvent(){ //未開放テクスチャと消す処理
 		if(statusScript.st1n != 0){
 			lv2.active = true; //tier1クリアならtier2のテクスチャを出す
 		}
@@ -320,7 +320,7 @@ public class mainScript : MonoBehaviour {
 		}
 	}
 	
-	public virtual void b(){ //ステージ選択画面に移動
+	public virtual void playEvent(){ //ステージ選択画面に移動
 		switch(lv){
 			case 1:
 			Application.LoadLevel("lv1"); //tier1の画面に飛ぶ

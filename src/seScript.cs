@@ -6,7 +6,7 @@ public class seScript : MonoBehaviour {
 	// Use this for initialization
 	virtual public void Start () {
 		audio.volume = statusScript.se;
-		StartCoroutine(a());
+		StartCoroutine(destroyEvent());
 	}
 	
 	// Update is called once per frame
@@ -14,7 +14,7 @@ public class seScript : MonoBehaviour {
 		
 	}
 	
-	public virtual IEnumerator a(){
+	public virtual IEnumerator destroyEvent(){
 		yield return new WaitForSeconds(5); //音なるから消していいよ
 		Destroy(gameObject);
 	}

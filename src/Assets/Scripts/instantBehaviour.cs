@@ -78,11 +78,11 @@ public class instantBehaviour : MonoBehaviour {
 
   //各列の行処理
   public void buildRow() {
-    int num;
+    int kind;
 
     for (int i = 0; i < xmax; i++) {
-      num = Random.Range(0, mode);
-      blockEvent(num);
+      kind = Random.Range(0, mode);
+      blockEvent(kind);
       xx++;
     }
     StartCoroutine(rowCoroutine());	//コルーチン開始

@@ -21,9 +21,7 @@ public class NumberScript : MonoBehaviour {
 		
 		var tp = transform.position;
 		tp.x = pos.x; 
-		transform.position = tp;
-		tp = transform.position;
-		tp.y = pos.y + 0.1f + 1 * PosMove;
+		tp.y = pos.y + 0.1f + PosMove;
 		transform.position = tp;
 		
 		if(flg == 1){guiText.text = string.Empty + n;}

@@ -19,7 +19,6 @@ public class saveScript : MonoBehaviour {
 	
 	virtual public void saveEvent () {
 		var sfs = new FileStream("save.dat",FileMode.Create,FileAccess.ReadWrite); //ファイルを開く
-		var br = new BinaryReader(sfs); //ファイル読み込み用のオブジェクトを生成
 		var bw = new BinaryWriter(sfs); //ファイル書き出し用のオブジェクトを生成
 		bw.Write(statusScript.st1); //statusScriptの各値を書き込む
 		bw.Write(statusScript.st1c); //同上

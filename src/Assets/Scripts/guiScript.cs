@@ -45,8 +45,8 @@ public class guiScript : MonoBehaviour {
     hpBar.transform.localScale = hpVec;
   }
   public IEnumerator greyEvent() {
-    int im = Random.Range(20, 50);
-    yield return new WaitForSeconds(im);
+    int wait = Random.Range(20, 50);
+    yield return new WaitForSeconds(wait);
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
@@ -63,8 +63,8 @@ public class guiScript : MonoBehaviour {
     StartCoroutine(greyEvent());
   }
   public IEnumerator colorEvent() {
-    int im = Random.Range(10, 30);
-    yield return new WaitForSeconds(im);
+    int wait = Random.Range(10, 30);
+    yield return new WaitForSeconds(wait);
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
@@ -81,8 +81,8 @@ public class guiScript : MonoBehaviour {
     StartCoroutine(colorEvent());
   }
   public IEnumerator magicEvent() {
-    int im = Random.Range(10, 30);
-    yield return new WaitForSeconds(im);
+    int wait = Random.Range(10, 30);
+    yield return new WaitForSeconds(wait);
     int xx = Random.Range(-6, 1);
     int yy = Random.Range(0, 13);
     Vector3 vec = new Vector3(xx, yy, -5);
